@@ -18,13 +18,15 @@ using System.Web.UI;
 
         public bool ShowCloseButton { get; set; }
 
+        private bool isShown;
+
         #endregion
 
         #region Events
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (!IsPostBack)
+            if (!isShown)
             {
                 MessageBox.Visible = false;
             }
@@ -63,6 +65,7 @@ using System.Web.UI;
         {
             CloseButton.Visible = ShowCloseButton;
             litMessage.Text = message;
+            isShown = true;
             MessageBox.CssClass = messageType.ToString().ToLower();
             Visible = true;
         }
