@@ -31,9 +31,9 @@ public class SiteTests
     static Task<(string Path, string Html)> SignIn(HttpClient browser, string loginID, string password) =>
         PostBack(browser, "LogIn.aspx", ("txtLoginID", loginID), ("txtPassword", password), ("btnLogIn", "Log In"));
 
-    static string ActiveSession(string loginID)
+    static string Employee(string loginID, string column)
     {
-        var sqlite = Process.Start(new ProcessStartInfo("sqlite3", [Database, $"SELECT IsActiveSession FROM Employee WHERE LoginID = '{loginID}'"])
+        var sqlite = Process.Start(new ProcessStartInfo("sqlite3", [Database, $"SELECT {column} FROM Employee WHERE LoginID = '{loginID}'"])
             { RedirectStandardOutput = true })!;
         string value = sqlite.StandardOutput.ReadToEnd().Trim();
         sqlite.WaitForExit();
@@ -51,7 +51,8 @@ public class SiteTests
     {
         var browser = Browser();
         Assert.Equal("/Dashboard.aspx", (await SignIn(browser, "anita", "anita@123")).Path);
-        Assert.Equal("1", ActiveSession("anita"));
+        Assert.Equal("1", Employee("anita", "IsActiveSession"));
+        Assert.NotEqual("anita@123", Employee("anita", "Password"));
         Assert.Equal("/Dashboard.aspx", (await Get(browser, "/")).Path);
     }
 
@@ -63,6 +64,13 @@ public class SiteTests
         var (path, html) = await SignIn(Browser(), loginID, password);
         Assert.Equal("/LogIn.aspx", path);
         Assert.Matches($"<div id=\"Message1_MessageBox\" class=\"error\">\\s*<a id=\"Message1_CloseButton\" class=\"close\" onclick=\"[^\"]+\">&times;</a>\\s*{Regex.Escape(message)}", html);
+    }
+
+    [Fact]
+    public async Task PostBackWithoutMessageShowsNoMessageBox()
+    {
+        var (_, html) = await PostBack(Browser(), "LogIn.aspx", ("txtLoginID", "anita"));
+        Assert.DoesNotContain("Message1_MessageBox", html);
     }
 
     [Fact]
@@ -108,7 +116,7 @@ public class SiteTests
         var browser = Browser();
         await SignIn(browser, "anita", "anita@123");
         Assert.Equal("/LogIn.aspx", (await PostBack(browser, "Dashboard.aspx", ("__EVENTTARGET", "LogInfo1$lnkLogOut"))).Path);
-        Assert.Equal("0", ActiveSession("anita"));
+        Assert.Equal("0", Employee("anita", "IsActiveSession"));
         Assert.Equal("/LogIn.aspx", (await Get(browser, "Dashboard.aspx")).Path);
     }
 

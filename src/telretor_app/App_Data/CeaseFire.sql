@@ -9,6 +9,7 @@ CREATE TABLE Employee (
     CompanyID INTEGER NOT NULL REFERENCES Company (CompanyID),
     LoginID TEXT NOT NULL UNIQUE,
     Password TEXT NOT NULL,
+    PasswordSalt TEXT NOT NULL,
     EmployeeName TEXT NOT NULL,
     EmployeePhoto TEXT,
     ProjectName TEXT,
@@ -34,8 +35,8 @@ INSERT INTO Company VALUES
     (2, 'Northwind Safety', NULL);
 
 INSERT INTO Employee VALUES
-    (1, 1, 'anita', 'anita@123', 'Anita Rao', '~/images/employee/anita.jpg', 'Fire Safety Audit', 0),
-    (2, 2, 'ravi', 'ravi@123', 'Ravi Kumar', NULL, 'Security Patrol', 0);
+    (1, 1, 'anita', 'OmHOozjYN36Rvv0lVUHOS01VjYvbJx3AswiGX1nPu0I=', 'yIYPuU5xUfZ6ymFpCHldUA==', 'Anita Rao', '~/images/employee/anita.jpg', 'Fire Safety Audit', 0),
+    (2, 2, 'ravi', '60Fw+cJwYVIc3JBlKPRK+gAPMI2wvI/L8ztTP6OhDTs=', 'E3hW5/ZzTi4XHmrRXUOgbg==', 'Ravi Kumar', NULL, 'Security Patrol', 0);
 
 INSERT INTO Menu VALUES
     (1, NULL, 'Dashboard', 'Dashboard.aspx', 'Fire Safety Audit'),
