@@ -66,13 +66,13 @@ protected void Page_Load(object sender, EventArgs e)
                         string html = string.Empty; ;
                         // Loop through each item in the top level menu. 
 
-                        string[] refVariableMenu;
+                        string[] currentPageParts;
                         foreach (DataRow dr in dtMainMenu.Rows)
                         {
-                            refVariableMenu = currentPage.Split('.');
+                            currentPageParts = currentPage.Split('.');
 
                             // Check if current page is menu page
-                            if (refVariableMenu[0] == dr["Text"].ToString())
+                            if (currentPageParts[0] == dr["Text"].ToString())
                             {
                                 html = html + "<li class='nav-item active'>";
 
@@ -174,15 +174,15 @@ protected void Page_Load(object sender, EventArgs e)
                             html = html + "<p>" + dr["Text"].ToString() + "</p>";
 
                             // Get Sub menus. I.e. the rows that has the parent ID equal to the current parent menu id. 
-                            DataRow[] dr2 = ds.Tables[0].Select("ParentId='" + dr["MenuId"].ToString() + "'");
-                            if (dr2 != null && dr2.Length > 0)
+                            DataRow[] drSubMenu = ds.Tables[0].Select("ParentId='" + dr["MenuId"].ToString() + "'");
+                            if (drSubMenu != null && drSubMenu.Length > 0)
                             {
                                 html = html + "<i class='material-icons'>keyboard_arrow_down</i>";
                                 html = html + "</a>";
 
                                 // There is submenu(s) available, loop through them and add the menu item.
 
-                                DataTable dtSubMenu = dr2.CopyToDataTable();
+                                DataTable dtSubMenu = drSubMenu.CopyToDataTable();
                                 // Check if we have rows available in the Sub Menu
                                 if (dtSubMenu.Rows.Count > 0 && dtSubMenu != null)
                                 {
@@ -194,10 +194,10 @@ protected void Page_Load(object sender, EventArgs e)
 
                                     for (int i = 0; i < dtSubMenu.Rows.Count; i++)
                                     {
-                                        refVariableMenu = currentPage.Split('.');
+                                        currentPageParts = currentPage.Split('.');
 
                                         // Check for active state
-                                        if (refVariableMenu[0] == dtSubMenu.Rows[i]["Text"].ToString())
+                                        if (currentPageParts[0] == dtSubMenu.Rows[i]["Text"].ToString())
                                         {
                                             html = html + "<li class='nav-item'><a class='nav-link d-flex m-0' href=../" + dtSubMenu.Rows[i]["Url"].ToString() + "> <p>" + dtSubMenu.Rows[i]["Text"].ToString() + "</p></a></li>";
                                         }

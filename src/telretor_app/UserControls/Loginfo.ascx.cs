@@ -122,13 +122,13 @@ public partial class LogInfo : UserControl
                         string html = string.Empty; ;
                         // Loop through each item in the top level menu. 
 
-                        string[] refVariableMenu;
+                        string[] currentPageParts;
                         foreach (DataRow dr in dtMainMenu.Rows)
                         {
-                            refVariableMenu = currentPage.Split('.');
+                            currentPageParts = currentPage.Split('.');
 
                             // Check if current page is menu page
-                            if (refVariableMenu[0] == dr["Text"].ToString())
+                            if (currentPageParts[0] == dr["Text"].ToString())
                             {
                                 if (!String.IsNullOrEmpty(dr["Url"].ToString()))
                                 {
@@ -144,20 +144,20 @@ public partial class LogInfo : UserControl
                             }
 
                             // Get Sub menus. I.e. the rows that has the parent ID equal to the current parent menu id. 
-                            DataRow[] dr2 = ds.Tables[0].Select("ParentId='" + dr["MenuId"].ToString() + "'");
-                            if (dr2 != null && dr2.Length > 0)
+                            DataRow[] drSubMenu = ds.Tables[0].Select("ParentId='" + dr["MenuId"].ToString() + "'");
+                            if (drSubMenu != null && drSubMenu.Length > 0)
                             {
                                 // There is submenu(s) available, loop through them and add the menu item.
-                                DataTable dtSubMenu = dr2.CopyToDataTable();
+                                DataTable dtSubMenu = drSubMenu.CopyToDataTable();
                                 // Check if we have rows available in the Sub Menu
                                 if (dtSubMenu.Rows.Count > 0 && dtSubMenu != null)
                                 {
                                     for (int i = 0; i < dtSubMenu.Rows.Count; i++)
                                     {
-                                        refVariableMenu = currentPage.Split('.');
+                                        currentPageParts = currentPage.Split('.');
 
                                         // Check for active state
-                                        if (refVariableMenu[0] == dtSubMenu.Rows[i]["Text"].ToString())
+                                        if (currentPageParts[0] == dtSubMenu.Rows[i]["Text"].ToString())
                                         {
                                             html = html + " <a class='dropdown-item' href='" + ResolveUrl("~/" + dtSubMenu.Rows[i]["Url"].ToString()) + "'>" + dtSubMenu.Rows[i]["Text"].ToString() + " </a>";
                                         }
