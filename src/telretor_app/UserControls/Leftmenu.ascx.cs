@@ -63,7 +63,7 @@ protected void Page_Load(object sender, EventArgs e)
 
                         // Get the Current Filename
                         String currentPage = Path.GetFileName(Request.Path);
-                        string html = string.Empty; ;
+                        string html = string.Empty;
                         // Loop through each item in the top level menu. 
 
                         string[] currentPageParts;

@@ -119,7 +119,7 @@ public partial class LogInfo : UserControl
 
                         // Get the Current Filename
                         String currentPage = Path.GetFileName(Request.Path);
-                        string html = string.Empty; ;
+                        string html = string.Empty;
                         // Loop through each item in the top level menu. 
 
                         string[] currentPageParts;
