@@ -51,11 +51,10 @@ public partial class LogInfo : UserControl
                     this.lblLoginName.Text = "";
                     this.lblEmployeeName.Text = "";
                 }
-                var imagePhotoPath = SessionManager.CompanyLogo;
 
                 if (!string.IsNullOrEmpty(SessionManager.ProjectName))
                 {
-                    this.lblMenuName.Text = SessionManager.ProjectName.Split(' ')[0].ToString();
+                    this.lblMenuName.Text = SessionManager.ProjectName.Split(' ')[0];
                     lblMenuName.ToolTip = SessionManager.ProjectName;
                 }
 
